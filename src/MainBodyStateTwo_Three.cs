@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty state with no behaviour.
+/// </summary>
+public class MainBodyStateTwo_Three : FiniteState
+{
+
+}
