@@ -128,7 +128,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keys 1 to 3 jump straight to a dimension; key 1 leaves the spawner in its current state.
+	/// Keys 1 to 3 jump straight to a dimension.
 	/// </summary>
 	private void DebugSwitch()
 	{
@@ -136,6 +136,7 @@ public class GameManager : MonoBehaviour
 		{
 			cam.ChangeState(CamControl.State.OneD);
 			player.ChangeState(MainBody.State.OneD);
+			generator.sm.SwitchTo<GaneratorStateOneD>();
 		}
 
 		if(Input.GetKeyDown(KeyCode.Alpha2))

@@ -26,7 +26,7 @@ public class GeneratorStateThreeD : FiniteState
 	{
 		GameObject stuff = Object.Instantiate(stuffRes);
 		stuff.transform.position  = new Vector3(self.player.position.x + 80, Random.Range(-4, 4), Random.Range(-4, 4));
-	
+		stuffs.Add(stuff);
 	}
 
 	/// <summary>

@@ -44,6 +44,7 @@ public class GeneratorStateTwoD : FiniteState
 	{
 		GameObject stuff = Object.Instantiate(stuffRes);
 		stuff.transform.position  = new Vector3(self.player.position.x + 15, yAxis, 0);
+		stuffs.Add(stuff);
 	}
 
 	IEnumerator Spawn()

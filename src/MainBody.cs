@@ -76,7 +76,7 @@ public class MainBody : MonoBehaviour
 			
 			case State.TwoD:
 			{
-				sm.SwitchTo<MainBodyStateTwoD>();
+				sm.SwitchTo<MainBodyStateOne_Two>();
 				break;
 			}
 
