@@ -217,13 +217,15 @@ public class JobTests
 		Program.Start(from);
 		Program.RunTo(10);
 		Assert.Equal(Time.time - Time.deltaTime, float.Parse(GameObject.Find("BgmTime").GetComponent<Text>().text), 3);
-		Program.RunTo(121.9f);
+		GameManager manager = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>();
+		Program.RunTo(121.99f);
 		Assert.Null(GameObject.Find("Count"));
 		Assert.Null(GameObject.Find(button));
-		Program.RunTo(122.1f);
-		int score = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>().GetScore();
+		int score = manager.GetScore();
 		Assert.True(score > 0);
-		Assert.Equal(score.ToString(), GameObject.Find("Count").GetComponent<Text>().text);
+		Program.RunTo(122.1f);
+		// A catch in the frames after Finish may still raise the score.
+		Assert.InRange(int.Parse(GameObject.Find("Count").GetComponent<Text>().text), score, manager.GetScore());
 		Do("122.1 button " + button);
 		Assert.True(GameObject.Find("Mask").GetComponent<Image>().color.a > 0);
 		Program.RunTo(122.2f);
@@ -241,6 +243,7 @@ public class JobTests
 		NextItem("Stuff_3");
 		Do("4 key 2");
 		Program.RunTo(4.1f);
+		Assert.All(Items("Stuff_3"), left => Assert.False(left.GetComponent<Collider>().enabled));
 		Assert.Equal(7, Speed(), 2);
 		NextItem("Stuff_2");
 		Do("7 key 1");
