@@ -14,6 +14,11 @@ public class JobTests
 		get { return GameObject.FindGameObjectWithTag("Player").GetComponent<MainBody>(); }
 	}
 
+	static GameObject Controller
+	{
+		get { return GameObject.FindGameObjectWithTag("GameController"); }
+	}
+
 	static Transform Cam
 	{
 		get { return GameObject.FindGameObjectWithTag("MainCamera").transform; }
@@ -72,7 +77,7 @@ public class JobTests
 		Assert.True(GameObject.Find("Mask").GetComponent<Image>().color.a > 0);
 		Program.RunTo(0.6f);
 		Assert.Equal(level, Program.scene);
-		Assert.Equal(level, GameObject.FindGameObjectWithTag("GameController").GetComponent<AudioSource>().clip.name);
+		Assert.Equal(level, Controller.GetComponent<AudioSource>().clip.name);
 	}
 
 	[Fact]
@@ -80,7 +85,7 @@ public class JobTests
 	{
 		Program.Start("OriginSalt");
 		Program.RunTo(20.9f);
-		Assert.True(GameObject.FindGameObjectWithTag("GameController").GetComponent<AudioSource>().isPlaying);
+		Assert.True(Controller.GetComponent<AudioSource>().isPlaying);
 		Assert.False(Body.sphere.GetComponent<TrailRenderer>().enabled);
 		Assert.Empty(Items("Stuff_2"));
 		Program.RunTo(23);
@@ -113,7 +118,7 @@ public class JobTests
 		Program.RunTo(5.9f);
 		Assert.False(item);
 		Assert.NotNull(GameObject.Find("Blast(Clone)"));
-		Assert.Equal(1, GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>().GetScore());
+		Assert.Equal(1, Controller.GetComponent<GameManager>().GetScore());
 		Assert.False(Body.sphere.gameObject.activeSelf);
 		Assert.Equal("normal", Body.halo.GetComponent<SpriteRenderer>().sprite.name);
 	}
@@ -137,7 +142,7 @@ public class JobTests
 		Assert.True(item);
 		Program.RunTo(12.1f);
 		Assert.False(item);
-		Assert.Equal(0, GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>().GetScore());
+		Assert.Equal(0, Controller.GetComponent<GameManager>().GetScore());
 		Program.RunTo(21.1f);
 		Assert.NotEmpty(Items("Stuff_1"));
 		Assert.All(Items("Stuff_1"), left => Assert.False(left.GetComponent<Collider>().enabled));
@@ -217,7 +222,7 @@ public class JobTests
 		Program.Start(from);
 		Program.RunTo(10);
 		Assert.Equal(Time.time - Time.deltaTime, float.Parse(GameObject.Find("BgmTime").GetComponent<Text>().text), 3);
-		GameManager manager = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>();
+		GameManager manager = Controller.GetComponent<GameManager>();
 		Program.RunTo(121.99f);
 		Assert.Null(GameObject.Find("Count"));
 		Assert.Null(GameObject.Find(button));
@@ -257,7 +262,7 @@ public class JobTests
 	public void StartGameCheckorStartsTheGameOnTheNextClick()
 	{
 		Program.Start("OriginSalt");
-		GameManager manager = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>();
+		GameManager manager = Controller.GetComponent<GameManager>();
 		Program.RunTo(5);
 		manager.StartGameCheckor();
 		Program.RunTo(6);
