@@ -17,7 +17,7 @@ public class StateMachine
 	Stack<FiniteState> pushdown = new Stack<FiniteState>();
 	public StateMachine(MonoBehaviour subject)
 	{
-		Assert.IsNotNull<MonoBehaviour>(subject, "subject is null");;
+		Assert.IsNotNull<MonoBehaviour>(subject, "subject is null");
 		this.subject = subject;
 	}
 	
