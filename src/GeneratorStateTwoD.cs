@@ -59,17 +59,13 @@ public class GeneratorStateTwoD : FiniteState
 
 			// Drops destroyed items from the front of the list and stops at the first one still
 			// alive.
-			int i = 0;
-			while(i < stuffs.Count)
+			while(stuffs.Count > 0)
 			{
 				// 在销毁的情况下（比如碰到了物体销毁）
-				if(stuffs[i])
+				if(stuffs[0])
 					break;
 				
-				stuffs.RemoveAt(i);
-				i--;
-				
-				i++;
+				stuffs.RemoveAt(0);
 			}
 		}
 	}
