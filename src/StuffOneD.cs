@@ -19,10 +19,10 @@ public class StuffOneD : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>().Score();
 
-			var bpf = Instantiate(Resources.Load<GameObject>("Blast"));
-			bpf.transform.position = transform.position;
-			bpf.GetComponent<ParticleSystem>().Emit(50);
-			Destroy(bpf, 2);
+			var blast = Instantiate(Resources.Load<GameObject>("Blast"));
+			blast.transform.position = transform.position;
+			blast.GetComponent<ParticleSystem>().Emit(50);
+			Destroy(blast, 2);
 			Destroy(gameObject);
 		}
 	}
