@@ -16,7 +16,7 @@ public class MainBodyStateOne_Two : FiniteState
 	}
 
 	/// <summary>
-	/// Shrinks radius toward minRadius at 0.05 per second, then hands over to the 2D state.
+	/// Grows radius from 0 toward minRadius at 0.05 per second, then hands over to the 2D state.
 	/// </summary>
 	public override void Update()
 	{
